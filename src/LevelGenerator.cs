@@ -299,7 +299,7 @@ namespace ALSAFEN
                         {
                             if (thisWord.hintList[i] == 1)
                             {
-                                // IsHint keeps this slot from being claimed by ShowResults and
+                                // IsHint lets ShowResults start a word on this shown slot and
                                 // keeps it visible when an undo runs.
                                 miniLetters[i].gameObject.SetActive(true);
                                 miniLetters[i].IsHint = true;
@@ -917,7 +917,7 @@ namespace ALSAFEN
 
         /// <summary>
         /// Reveals a found word in the slots and marks its tiles as used, then records both as one
-        /// undo step. The first hidden, non-hint slot whose letter equals result[0] is taken as the
+        /// undo step. The first hidden or hint slot whose letter equals result[0] is taken as the
         /// start, and the next result.Length slots are revealed from there. The word's letters must
         /// therefore be contiguous in slot order, and the start slot must have at least
         /// result.Length - 1 slots after it. Delays grow by 0.1, so the fifth letter starts at 0.4.
@@ -999,7 +999,7 @@ namespace ALSAFEN
             for (int i = 0; i < miniLetterCount; i++)
             {
                 // result must be non-empty because result[0] is read.
-                if (miniLetterList[i].Alphabet == result[0] && !miniLetterList[i].IsHint && !miniLetterList[i].gameObject.activeInHierarchy)
+                if (miniLetterList[i].Alphabet == result[0] && (miniLetterList[i].IsHint || !miniLetterList[i].gameObject.activeInHierarchy))
                 {
                     for (int z = i; z < i + resultLength; z++)
                     {
@@ -1097,6 +1097,7 @@ namespace ALSAFEN
             {
                 thisWord.hintList[0] = 1;
                 miniLetters[0].gameObject.SetActive(true);
+                miniLetters[0].IsHint = true;
                 miniLetters[0].PlayHintAnimation();
                 hintDataJson = JsonHelper.ToJson(dictionary.ToArray());
                 PlayerPrefs.SetString("DictionaryJson", hintDataJson);
@@ -1115,13 +1116,15 @@ namespace ALSAFEN
                         {
                             thisWord.hintList[i] = 1;
                             miniLetters[i].gameObject.SetActive(true);
+                            miniLetters[i].IsHint = true;
                             miniLetters[i].PlayHintAnimation();
                             hintDataJson = JsonHelper.ToJson(dictionary.ToArray());
                             PlayerPrefs.SetString("DictionaryJson", hintDataJson);
                             return;
                         }
 
-                        i = z + contentParagraphs[j].Length;
+                        // Position z of the next paragraph lies past all the paragraphs before it.
+                        i += contentParagraphs[j].Length;
                     }
                     z++;
                     i = z;
