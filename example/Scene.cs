@@ -74,8 +74,6 @@ namespace ALSAFEN.Example
             package.packageIsUnlocked = unlocked;
             package.packageLabel = name;
             package.levelsLabel = name;
-            package.InGameLabel = name;
-            package.levelGenerator = LevelGenerator.gameObject;
             Packages.Add(package);
         }
 
