@@ -71,7 +71,7 @@ namespace UnityEngine
         internal void Move(System.Action change)
         {
             bool was = activeInHierarchy;
-            List<Component> before = Tree(false).SelectMany(g => g.components).ToList();
+            List<Component> before = was ? ActiveComponents() : null;
             change();
             if (was == activeInHierarchy)
             {
@@ -83,9 +83,11 @@ namespace UnityEngine
             }
             else
             {
-                Enable(Tree(false).SelectMany(g => g.components).ToList());
+                Enable(ActiveComponents());
             }
         }
+
+        private List<Component> ActiveComponents() => Tree(false).SelectMany(g => g.components).ToList();
 
         private static void Enable(List<Component> enabled)
         {
