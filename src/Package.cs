@@ -352,8 +352,8 @@ namespace ALSAFEN {
 
         /// <summary>
         /// The order here matters. The JSON must be read before SetData, because GetLevelsInfo and
-        /// the later steps index DataFromJsonFile and would throw on null. The labels are set last,
-        /// after the lock state and score are decided.
+        /// the later steps index DataFromJsonFile and would throw on null. The labels are set
+        /// before the lock state and score are decided, because LoadData reads the levels label.
         /// </summary>
         private void OnEnable()
         {
@@ -365,6 +365,8 @@ namespace ALSAFEN {
             // first, so they are rebuilt instead of growing. wordsData is not cleared there, so it
             // keeps its old entries and adds another full copy on each enable.
             SetData ();
+
+            SetLanguageForLevelVariables();
 			
             // A package counts as open if packageIsUnlocked is set, or if a nonzero int is stored
             // in PlayerPrefs under packageLabel. If the key is missing, the default 0 keeps the
@@ -396,8 +398,6 @@ namespace ALSAFEN {
                 lockIcon.SetActive(false);
                 LoadData();
             }
-
-            SetLanguageForLevelVariables();
         }
 
         /// <summary>
@@ -527,10 +527,9 @@ namespace ALSAFEN {
 
         private void LoadData()
         {
-            // Saved progress is keyed by levelsLabel. LoadData is called from OnEnable before
-            // SetLanguageForLevelVariables runs, so on that pass it reads the key held by
-            // levelsLabel at that moment, either the serialized value or the one left by the
-            // previous enable.
+            // Saved progress is keyed by levelsLabel. LoadData is called from OnEnable after
+            // SetLanguageForLevelVariables runs, so it reads the key of the selected language,
+            // the one under which GameManager saves the statuses.
             string textFromFile = PlayerPrefs.GetString(levelsLabel, string.Empty);
 
             if (textFromFile == string.Empty)

@@ -22,7 +22,7 @@ namespace ALSAFEN.Tests
         public static Scene Play(int language, int level, int unlockedLevels = 1)
         {
             PlayerPrefs.DeleteAll();
-            Unlock("ANIMALS", unlockedLevels);
+            Unlock(language == 1 ? "ANIMALS" : "ANIMAUX", unlockedLevels);
             Scene scene = Scene.Load(language);
             scene.Packages[0].button.OnPointerClick();
             scene.GameManager.OnLevelButtonClicked(level);

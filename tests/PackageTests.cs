@@ -48,6 +48,13 @@ namespace ALSAFEN.Tests
             open.gameObject.SetActive(false);
             open.gameObject.SetActive(true);
             Assert.Equal("8/150", open.scoreTxt.text);
+
+            statuses[2].starNumber = 0;
+            PlayerPrefs.SetString("ANIMAUX", JsonHelper.ToJson(statuses));
+            PlayerPrefs.SetInt("LannguageSelected", 2);
+            open.gameObject.SetActive(false);
+            open.gameObject.SetActive(true);
+            Assert.Equal("6/150", open.scoreTxt.text);
         }
 
         [Fact]
