@@ -850,6 +850,7 @@ namespace ALSAFEN
                             }
                             else
                             {
+                                emptyLetterBlockList[a].flipY = false;
                                 letterSprites[a].transform.localPosition = new Vector3(0, 0.013f, 0);
                             }
                         }
