@@ -714,9 +714,7 @@ namespace ALSAFEN
         public int getPatternIndex(int length)
         {
 
-            int index = 0;
-            index = Random.Range(0, spliting(length).Length);
-            return index;
+            return Random.Range(0, spliting(length).Length);
         }
         /// <summary>
         /// Reads the j-th digit of the chosen pattern as the tile index. For pattern "120", j = 0
@@ -725,7 +723,6 @@ namespace ALSAFEN
         /// </summary>
         public int GetkValue(int PatternIndex, int j, int length)
         {
-            int k = 0;
             string[] patterntList = spliting(length);
             char[] indexChars = patterntList[PatternIndex].ToCharArray();
             int[] indexInt = new int[indexChars.Length];
@@ -735,7 +732,7 @@ namespace ALSAFEN
                 indexInt[a] = (int)char.GetNumericValue(indexChars[a]);
                 Debug.Log("index " + indexInt[a]);
             }
-            k = indexInt[j];
+            int k = indexInt[j];
             Debug.Log("PatternIndex " + PatternIndex);
             return k;
         }
@@ -796,7 +793,7 @@ namespace ALSAFEN
                     letterList[n].gameObject.SetActive(false);
                     if (n == value2)
                     {
-                        emptyLetterBlockGO.GetComponent<SpriteRenderer>().flipY = true;
+                        emptyLetterBlockGO.flipY = true;
                     }
                 }
             }

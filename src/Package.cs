@@ -87,8 +87,7 @@ namespace ALSAFEN {
         /// </summary>
         void ReadJsonData()
         {
-            TextAsset wordsJSON = new TextAsset();
-            wordsJSON = Resources.Load("words") as TextAsset;
+            TextAsset wordsJSON = Resources.Load("words") as TextAsset;
 
             string stringWordsJSON = wordsJSON.ToString();
 
