@@ -401,7 +401,7 @@ namespace ALSAFEN
                             GenerateMainSection(i, group, z, ref offsetDistanceOnAxis_X);
 
                             ///Generate mini section
-                            GenerateMiniSection(miniEmptyLetterBlockList, miniLetterList, z, lenLetterOrder - 1, 00, i);
+                            GenerateMiniSection(miniEmptyLetterBlockList, miniLetterList, z, lenLetterOrder - 1, 0, i);
                         }
 
                         groupHaveAlreadyExisted = true;
@@ -563,7 +563,7 @@ namespace ALSAFEN
                         letterGroups[i].miniSectionTransform);
                     break;
                 case CURRENTGROUP.G_15:
-                    Letter[] ltr13 = SelectAlphabetForLetter(i, ref smallSizeLetter11, CURRENTGROUP.G_14);
+                    Letter[] ltr13 = SelectAlphabetForLetter(i, ref smallSizeLetter11, CURRENTGROUP.G_15);
                     ArrangeMiniSection(
                         ltr13,
                         miniEmptyLetterBlockList,
@@ -985,7 +985,6 @@ namespace ALSAFEN
             undoAction.miniLetters = new List<MiniLetterScript>();
             undoAction.letters = new List<LetterScript>();
 
-            int j = 0;
             float offsetDelayTime = 0f;
 
             int resultLength = result.Length;
@@ -1027,7 +1026,6 @@ namespace ALSAFEN
                         break;
                     }
                 }
-                j++;
             }
 
 
